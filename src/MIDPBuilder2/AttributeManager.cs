@@ -166,10 +166,15 @@ namespace com.ZensaRo.MIDPBuilder2
         }
 
         /// <summary>
-        /// Checks must, optional and user keys only; MIDlet-n keys are not looked at.
+        /// Checks must, optional and user keys only; MIDlet-n keys are not looked at. exceptiveSt
+        /// is the key being edited, which is not a duplicate of itself.
         /// </summary>
         internal bool DuplicationCheck(string attName, string exceptiveSt)
         {
+            if (attName.Equals(exceptiveSt))
+            {
+                return false;
+            }
             if (mustAttList.Contains(attName) || mayAttList.Contains(attName) || userAttList.Contains(attName))
             {
                 return true;

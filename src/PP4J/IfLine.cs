@@ -279,17 +279,18 @@ namespace com.ZensaRo.PP4J
 								throw new InvalidSyntaxException("構文が不正です : Line " + lineNo);
 							}
 
+							// After "!" the group becomes the operand of the "!", and its parent is
+							// set above the "!" so that closing the group closes the "!" too.
+							ExpressionSyntax newExp = new ExpressionSyntax();
+							curExp.Add(newExp);
+
 							if (isUnary)
 							{
 								curExp = curExp.Parent;
 								isUnary = false;
 							}
 
-
-							ExpressionSyntax newExp = new ExpressionSyntax();
 							newExp.Parent = curExp;
-							
-							curExp.Add(newExp);
 
 							curExp = newExp;
 

@@ -1,20 +1,27 @@
 namespace com.ZensaRo.MIDPBuilder2 
 {
 	/// <summary>
-	/// Summary description for FixedAttribute4MIDlet.
+	/// Summary description for MIDletsAttribute.
 	/// </summary>
-	public class FixedAttribute4MIDlet
+	public class MIDletsAttribute
 	{
 		/// <summary>
 		/// Every field starts empty. The key is read-only and can be changed only through SetKey.
 		/// </summary>
 		private string key = "";
-		private string name = "";
-		private string icon = "";
-		private string cla = "";
+		internal string name = "";
+		internal string icon = "";
+		internal string cla = "";
 
-		public FixedAttribute4MIDlet()
+		public MIDletsAttribute()
 		{
+		}
+
+		public MIDletsAttribute(string name, string icon, string cls)
+		{
+			this.name = name;
+			this.icon = icon;
+			this.cla = cls;
 		}
 
 		public string Key 
