@@ -75,7 +75,7 @@ namespace com.ZensaRo.MIDPBuilder2
 		/// The saved settings, in the form SettingDialog's getSortedList returns them.
 		/// </summary>
 		internal SortedList settingList = new SortedList();
-		private AttributeManager attManager = null;
+		internal AttributeManager attManager = null;
 		private ProcessDialog processDialog = null;
 		/// <summary>
 		/// The build tool that is running, so that a cancel can end it.
