@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -68,7 +69,7 @@ namespace MIDPBuilder2.Tests
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate {
-				foreach (Form form in Application.OpenForms) {
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray()) {
 					if (form.GetType().Name == "MessageBoxForm") {
 						captions.Append(form.Text);
 						form.DialogResult = answer;
