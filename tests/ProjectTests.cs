@@ -33,9 +33,14 @@ namespace MIDPBuilder2.Tests
 				new MainForm().CreateProject("Hello", "HelloMIDlet");
 				TestEnvironment.WriteFile(env.ProjectPath("Broken", "bin", "Broken.jad"), "");
 
-				TreeView tree = (TreeView)TestEnvironment.GetField(new ProjectOpenDialog(), "projectTreeView");
+				ProjectOpenDialog dialog = new ProjectOpenDialog();
+				TreeView tree = (TreeView)TestEnvironment.GetField(dialog, "projectTreeView");
 
 				Assert.Equal(new[] {"Hello"}, tree.Nodes.Cast<TreeNode>().Select(node => node.Text));
+				dialog.Show();
+				tree.SelectedNode = tree.Nodes[0];
+				dialog.Close();
+				Assert.Equal("Hello", dialog.SelectedProjectName);
 			}
 		}
 

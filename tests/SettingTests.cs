@@ -57,6 +57,17 @@ namespace MIDPBuilder2.Tests
 		}
 
 		[Fact]
+		public void DirectoryDialogReturnsTheChosenFolderAfterItCloses()
+		{
+			DirectorySelectDialog dialog = new DirectorySelectDialog();
+			dialog.SelectedPath = TestEnvironment.J2SDKRootPath();
+			dialog.Show();
+			dialog.Close();
+
+			Assert.Equal(TestEnvironment.J2SDKRootPath(), dialog.SelectedPath);
+		}
+
+		[Fact]
 		public void LaunchEntriesKeepContiguousKeysInScreenOrderAfterDeleteAndMove()
 		{
 			SettingDialog dialog = new SettingDialog();

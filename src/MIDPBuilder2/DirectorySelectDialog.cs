@@ -25,14 +25,15 @@ namespace com.ZensaRo.MIDPBuilder2
         private System.ComponentModel.IContainer components;
 
         /// <summary>
-        /// Returns the selected node's full path, not the stored value; the setter only seeds the
-        /// selection made in Load. With no node selected, the getter throws.
+        /// The setter seeds the selection made in Load; each selection then replaces the value,
+        /// so the getter returns the last selected node's full path, also after the dialog has
+        /// closed and the tree has let go of its selection.
         /// </summary>
         public string SelectedPath
         {
             get
             {
-                return dirTreeView.SelectedNode.FullPath;
+                return selectedPath;
             }
             set
             {
@@ -90,6 +91,7 @@ namespace com.ZensaRo.MIDPBuilder2
             this.dirTreeView.ImageIndex = 1;
             this.dirTreeView.ImageList = this.imageList;
             this.dirTreeView.Name = "dirTreeView";
+            this.dirTreeView.PathSeparator = System.IO.Path.DirectorySeparatorChar.ToString();
             this.dirTreeView.SelectedImageIndex = 2;
             this.dirTreeView.Size = new System.Drawing.Size(352, 256);
             this.dirTreeView.TabIndex = 0;
@@ -194,8 +196,8 @@ namespace com.ZensaRo.MIDPBuilder2
                     // Only a drive whose attributes are exactly ReadOnly is skipped.
                     if (di.Attributes != FileAttributes.ReadOnly )
                     {
-                        // The separator is stripped so a root reads "C:", and FullPath then joins
-                        // parts as "C:\Windows".
+                        // The separator is stripped so a root reads "C:" ("/" reads ""), and
+                        // FullPath then joins parts as "C:\Windows" or "/usr".
                         DirectoryNode driveNode = new DirectoryNode(logicalDrives[i].Replace(dirTreeView.PathSeparator, ""));
 
                         driveNode.ImageIndex = 0;
@@ -284,6 +286,7 @@ namespace com.ZensaRo.MIDPBuilder2
                     pathLabel.Text = "";
                 }
                 dirTextBox.Text = e.Node.Text;
+                selectedPath = e.Node.FullPath;
             }
             #endregion
 

@@ -25,11 +25,12 @@ namespace com.ZensaRo.MIDPBuilder2
 				return isOKButtonClicked;
 			}
 		}
+		private string selectedProjectName = null;
 		internal string SelectedProjectName {
 			get {
-				// This returns only the node's text, which is the project directory name. It fails
-				// if no node is selected.
-				return projectTreeView.SelectedNode.Text;
+				// This returns only the last selected node's text, which is the project directory
+				// name, kept because the tree lets go of its selection once the dialog closes.
+				return selectedProjectName;
 			}
 		}
 
@@ -88,6 +89,7 @@ namespace com.ZensaRo.MIDPBuilder2
 			this.projectTreeView.TabIndex = 0;
 			this.projectTreeView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.projectTreeView_KeyDown);
 			this.projectTreeView.DoubleClick += new System.EventHandler(this.projectTreeView_DoubleClick);
+			this.projectTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.projectTreeView_AfterSelect);
 			//
 			// imageList1
 			//
@@ -164,6 +166,11 @@ namespace com.ZensaRo.MIDPBuilder2
 			// A double-click counts as confirmation, the same as pressing OK.
 			this.isOKButtonClicked = true;
 			this.Close();
+		}
+
+		private void projectTreeView_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
+		{
+			this.selectedProjectName = e.Node.Text;
 		}
 
 		private void projectTreeView_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
