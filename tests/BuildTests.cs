@@ -15,7 +15,7 @@ namespace MIDPBuilder2.Tests
 		private const string MIDLET_SOURCE =
 			"import javax.microedition.midlet.MIDlet;\n" +
 			"public class HelloMIDlet extends MIDlet {\n" +
-			"    protected void startApp() {}\n" +
+			"    protected void startApp() { for (int i = 0; i < 3; i++) { Thread.yield(); } }\n" +
 			"    protected void pauseApp() {}\n" +
 			"    protected void destroyApp(boolean unconditional) {}\n" +
 			"}\n";
@@ -37,6 +37,20 @@ namespace MIDPBuilder2.Tests
 			}
 		}
 
+		/// <summary>
+		/// Whether the class's constant pool names the CLDC "StackMap" attribute (javac writes
+		/// only "StackMapTable").
+		/// </summary>
+		private static bool HasStackMap(string jarPath, string entryName)
+		{
+			using (ZipArchive jar = new ZipArchive(File.OpenRead(jarPath)))
+			using (MemoryStream classBytes = new MemoryStream()) {
+				jar.GetEntry(entryName).Open().CopyTo(classBytes);
+				string classText = Encoding.GetEncoding("iso-8859-1").GetString(classBytes.ToArray());
+				return classText.Contains("\u0001\u0000\u0008StackMap");
+			}
+		}
+
 		private static string JadSizeLine(TestEnvironment env)
 		{
 			return "MIDlet-Jar-Size: " + new FileInfo(env.ProjectPath("Hello", "bin", "Hello.jar")).Length + "\r\n";
@@ -53,6 +67,7 @@ namespace MIDPBuilder2.Tests
 				string[] entries = JarEntries(env.ProjectPath("Hello", "bin", "Hello.jar"));
 				Assert.Contains("HelloMIDlet.class", entries);
 				Assert.Contains("data.txt", entries);
+				Assert.True(HasStackMap(env.ProjectPath("Hello", "bin", "Hello.jar"), "HelloMIDlet.class"));
 				Assert.Contains(JadSizeLine(env), File.ReadAllText(env.ProjectPath("Hello", "bin", "Hello.jad")));
 				Assert.EndsWith("ビルドが完了しました。" + Environment.NewLine, TestEnvironment.Output(form));
 			}
@@ -75,7 +90,7 @@ namespace MIDPBuilder2.Tests
 		}
 
 		[Fact]
-		public void ProGuardKeepsTheMIDletAndShrinksTheRest()
+		public void ProGuardKeepsTheMIDletWithItsStackMapAndShrinksTheRest()
 		{
 			using (TestEnvironment env = new TestEnvironment()) {
 				SortedList settings = TestEnvironment.BuildSettings();
@@ -89,6 +104,7 @@ namespace MIDPBuilder2.Tests
 				string[] entries = JarEntries(env.ProjectPath("Hello", "bin", "Hello.jar"));
 				Assert.Contains("HelloMIDlet.class", entries);
 				Assert.DoesNotContain("Unused.class", entries);
+				Assert.True(HasStackMap(env.ProjectPath("Hello", "bin", "Hello.jar"), "HelloMIDlet.class"));
 				Assert.Contains(JadSizeLine(env), File.ReadAllText(env.ProjectPath("Hello", "bin", "Hello.jad")));
 			}
 		}

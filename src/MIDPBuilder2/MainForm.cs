@@ -622,7 +622,7 @@ namespace com.ZensaRo.MIDPBuilder2
 			if (this.IsSettingOn("UseRetroGuard")) {
 				this.ShowProcessStatus(65, "ProGuard処理中...");
 				string outJarPath = tmpClassesDirPath + separator + this.attManager.JAD_URL;
-				if (!this.ExecuteBuildTool("ProGuard", toolDirPath + "java", "-jar \"" + this.GetSetting("RetroGuardJarPath") + "\" -injars \"" + jarPath + "\" -outjars \"" + outJarPath + "\" -libraryjars " + classPath + " -dontwarn -keep public class * extends javax.microedition.midlet.MIDlet")) {
+				if (!this.ExecuteBuildTool("ProGuard", toolDirPath + "java", "-jar \"" + this.GetSetting("RetroGuardJarPath") + "\" -injars \"" + jarPath + "\" -outjars \"" + outJarPath + "\" -libraryjars " + classPath + " -microedition -dontwarn -keep public class * extends javax.microedition.midlet.MIDlet")) {
 					return false;
 				}
 				File.Copy(outJarPath, jarPath, true);
