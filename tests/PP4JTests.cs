@@ -46,28 +46,29 @@ namespace MIDPBuilder2.Tests
 		[Fact]
 		public void NestedIfElifElseKeepOneBranchPerLevel()
 		{
-			string output = Preprocess("#define X\n#if Y\ny\n#elif X\nx\n#if !Z\nnotz\n#else\nz\n#endif\n#else\nnone\n#endif\nafter\n");
+			string output = Preprocess("#define X\n#if Y\ny\n#elif X\nx\n#if !Z\nnotz\n#elif X\nx2\n#else\nz\n#endif\n#else\nnone\n#endif\nafter\n");
 
-			Assert.Equal("//#define X\n//#if Y\n//y\n//#elif X\nx\n//#if !Z\nnotz\n//#else\n//z\n//#endif\n//#else\n//none\n//#endif\nafter\n", output);
+			Assert.Equal("//#define X\n//#if Y\n//y\n//#elif X\nx\n//#if !Z\nnotz\n//#elif X\n//x2\n//#else\n//z\n//#endif\n//#else\n//none\n//#endif\nafter\n", output);
 		}
 
 		[Fact]
 		public void OperatorsEvaluateLeftToRightWithoutPrecedence()
 		{
-			string output = Preprocess("#define A\n#if A == B\neq\n#endif\n#if A != B\nne\n#endif\n#if A || B && C\nor-and\n#endif\n#if (A || B) && !(C)\ngroup\n#endif\n");
+			string output = Preprocess("#define A\n#if A == B\neq\n#endif\n#if A != B\nne\n#endif\n#if A || B && C\nor-and\n#endif\n#if (A || B) && !(C)\ngroup\n#endif\n#if ( A || B ) && !((C))\nspaced\n#endif\n");
 
 			Assert.Contains("\n//eq\n", output);
 			Assert.Contains("\nne\n", output);
 			Assert.Contains("\n//or-and\n", output);
 			Assert.Contains("\ngroup\n", output);
+			Assert.Contains("\nspaced\n", output);
 		}
 
 		[Fact]
 		public void DefineReplacesTextUntilUndefAndIncludeInsertsTheFileBeside()
 		{
-			string output = Preprocess("#define NAME World\nHello NAME\n#undef NAME\nHello NAME\n#include include.txt\n#if INCLUDED\nyes\n#endif\n");
+			string output = Preprocess("#define NAME World\n#define NAMED\nHello NAME\n#if NAMED\nnamed\n#endif\n#undef NAME\nHello NAME\n#include include.txt\n#if INCLUDED\nyes\n#endif\n");
 
-			Assert.Equal("//#define NAME World\nHello World\n//#undef NAME\nHello NAME\n//#define INCLUDED\nincluded line\n//#if INCLUDED\nyes\n//#endif\n", output);
+			Assert.Equal("//#define NAME World\n//#define NAMED\nHello World\n//#if NAMED\nnamed\n//#endif\n//#undef NAME\nHello NAME\n//#define INCLUDED\nincluded line\n//#if INCLUDED\nyes\n//#endif\n", output);
 		}
 
 		[Fact]

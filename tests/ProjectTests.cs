@@ -30,7 +30,12 @@ namespace MIDPBuilder2.Tests
 		public void OpenDialogListsOnlyProjectsWithJadAndManifest()
 		{
 			using (TestEnvironment env = new TestEnvironment()) {
-				new MainForm().CreateProject("Hello", "HelloMIDlet");
+				MainForm form = new MainForm();
+				ProjectOpenDialog empty = new ProjectOpenDialog();
+				TestEnvironment.Invoke(empty, "projectTreeView_DoubleClick", null, EventArgs.Empty);
+				Assert.False(empty.IsOKButtonClicked);
+
+				form.CreateProject("Hello", "HelloMIDlet");
 				TestEnvironment.WriteFile(env.ProjectPath("Broken", "bin", "Broken.jad"), "");
 
 				ProjectOpenDialog dialog = new ProjectOpenDialog();

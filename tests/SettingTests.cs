@@ -65,6 +65,13 @@ namespace MIDPBuilder2.Tests
 			dialog.Close();
 
 			Assert.Equal(TestEnvironment.J2SDKRootPath(), dialog.SelectedPath);
+
+			// Opening /proc/1 loads the subfolders of its children; its map_files denies access even to root.
+			dialog = new DirectorySelectDialog();
+			dialog.SelectedPath = "/proc/1";
+			dialog.Show();
+			Assert.True(((TreeView)TestEnvironment.GetField(dialog, "dirTreeView")).SelectedNode.IsExpanded);
+			dialog.Close();
 		}
 
 		[Fact]
@@ -88,6 +95,27 @@ namespace MIDPBuilder2.Tests
 			Assert.Equal("/usr/bin/d", saved["ExecuteApplication-1"]);
 			Assert.Equal("%PROJ-BIN%/c", saved["ExecuteArg-2"]);
 			Assert.False(saved.ContainsKey("ExecuteName-3"));
+
+			dialog = new SettingDialog();
+			dialog.SetValues(SettingsWithEntries("a", "b"));
+			listView = (ListView)TestEnvironment.GetField(dialog, "executeListView");
+			dialog.Show();
+			((TabControl)TestEnvironment.GetField(dialog, "mainTabControl")).SelectedIndex = 2;
+			listView.Items[0].Selected = true;
+			listView.Items[1].Selected = true;
+			Timer timer = new Timer();
+			timer.Tick += delegate {
+				foreach (ExecuteSettingDialog open in Application.OpenForms.OfType<ExecuteSettingDialog>().ToArray()) {
+					open.SettingName = "e";
+					open.Application = "/usr/bin/e";
+					TestEnvironment.Invoke(open, "okButton_Click", null, EventArgs.Empty);
+				}
+			};
+			timer.Start();
+			TestEnvironment.Invoke(dialog, "executeAddButton_Click", null, EventArgs.Empty);
+			timer.Dispose();
+			Assert.Equal(new[] {2}, listView.SelectedIndices.Cast<int>());
+			dialog.Close();
 		}
 
 		[Fact]

@@ -302,7 +302,7 @@ namespace com.ZensaRo.MIDPBuilder2
 				attManager.AddUserAttribute(dialog.Key, dialog.Value);
 
 				userListView.Items.Add(new ListViewItem(new string[] { dialog.Key, dialog.Value }));  
-				userListView.Items[0].Selected = true;
+				userListView.Items[userListView.Items.Count - 1].Selected = true;
 			}
 			dialog.Dispose();
 		}

@@ -193,8 +193,9 @@ namespace com.ZensaRo.MIDPBuilder2
                 {
                     DirectoryInfo di = new DirectoryInfo(logicalDrives[i]);
 
-                    // Only a drive whose attributes are exactly ReadOnly is skipped.
-                    if (di.Attributes != FileAttributes.ReadOnly )
+                    // Only a drive whose attributes are exactly ReadOnly is skipped. A drive that is
+                    // not ready, such as an empty optical drive, does not exist and is skipped too.
+                    if (di.Exists && di.Attributes != FileAttributes.ReadOnly )
                     {
                         // The separator is stripped so a root reads "C:" ("/" reads ""), and
                         // FullPath then joins parts as "C:\Windows" or "/usr".
@@ -203,7 +204,8 @@ namespace com.ZensaRo.MIDPBuilder2
                         driveNode.ImageIndex = 0;
                         driveNode.SelectedImageIndex = 0;
 
-                        // A drive whose folders raise an IOException is left out of the tree.
+                        // A drive whose folders raise an IOException or deny access is left out of
+                        // the tree.
                         try
                         {
                             AddSubDirectoryNodes(driveNode, logicalDrives[i]);
@@ -211,6 +213,9 @@ namespace com.ZensaRo.MIDPBuilder2
                             dirTreeView.Nodes.Add(driveNode);
                         }
                         catch (System.IO.IOException)
+                        {
+                        }
+                        catch (UnauthorizedAccessException)
                         {
                         }
                     }
@@ -264,7 +269,14 @@ namespace com.ZensaRo.MIDPBuilder2
                         {
                             DirectoryNode subDirNode = (DirectoryNode)subEn.Current;
 
-                           AddSubDirectoryNodes(subDirNode, subDirNode.FullPath);
+                            // A child folder that denies access is shown without subfolders.
+                            try
+                            {
+                                AddSubDirectoryNodes(subDirNode, subDirNode.FullPath);
+                            }
+                            catch (UnauthorizedAccessException)
+                            {
+                            }
                            }
 
                            dirNode.IsSubDirectoriesAdded = true;

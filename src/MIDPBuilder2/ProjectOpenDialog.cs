@@ -163,9 +163,11 @@ namespace com.ZensaRo.MIDPBuilder2
 
 		private void projectTreeView_DoubleClick(object sender, System.EventArgs e)
 		{
-			// A double-click counts as confirmation, the same as pressing OK.
-			this.isOKButtonClicked = true;
-			this.Close();
+			// A double-click on a project counts as confirmation, the same as pressing OK.
+			if (this.projectTreeView.SelectedNode != null) {
+				this.isOKButtonClicked = true;
+				this.Close();
+			}
 		}
 
 		private void projectTreeView_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)

@@ -1248,7 +1248,7 @@ namespace com.ZensaRo.MIDPBuilder2
 				int count = executeListView.SelectedIndices.Count;
 				for(int i=0; i < count; i++)
 				{
-					executeListView.Items[executeListView.SelectedIndices[i]].Selected = false;
+					executeListView.Items[executeListView.SelectedIndices[0]].Selected = false;
 				}
 				executeListView.Items[executeListView.Items.Count - 1].Selected = true;
 			}

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace com.ZensaRo.PP4J
 {
@@ -37,13 +38,16 @@ namespace com.ZensaRo.PP4J
 						ElifLine elifLine = (ElifLine)this[i];
 
 						// Once a branch has matched, the conditions of later #elif lines are not
-						// evaluated at all.
+						// evaluated at all, and those lines are turned off.
 						if (!hasAcceptable) 
 						{
 							hasAcceptable = elifLine.AcceptableCheck();
+							elifLine.IsAcceptable = hasAcceptable;
 						}
-
-						elifLine.IsAcceptable = hasAcceptable;
+						else
+						{
+							elifLine.IsAcceptable = false;
+						}
 						returnValue.Append(this[i].GetProcessedText());
 					} 
 					else if (this[i] is ElseLine) 
@@ -119,7 +123,7 @@ namespace com.ZensaRo.PP4J
 		internal void SyntaxCheck(string keyword, int lineNo)
 		{
 			// Defined symbols that have an entry in defineReplaceHash are replaced in the text
-			// before it is parsed.
+			// before it is parsed, as whole words only.
 			for (int i = 0; i < defineList.Count; ++i)
 			{
 				string hashKey = defineList[i].ToString();
@@ -127,7 +131,7 @@ namespace com.ZensaRo.PP4J
 				if (defineReplaceHash.ContainsKey(hashKey))
 				{
 					string hashValue = defineReplaceHash[hashKey].ToString();
-					text = text.Replace(hashKey, hashValue );
+					text = Regex.Replace(text, @"\b" + Regex.Escape(hashKey) + @"\b", hashValue.Replace("$", "$$"));
 				}
 			}
 
@@ -309,14 +313,14 @@ namespace com.ZensaRo.PP4J
 							{
 								AddSymbol(curExp, splitedString[i].Substring(startIndex,j-startIndex));
 
-								curExp = curExp.Parent;
-								
 								if (isUnary)
 								{
 									curExp = curExp.Parent;
 									isUnary = false;
 								}
 							}
+
+							curExp = curExp.Parent;
 
 							startIndex = -1;
 							isFirstStr = false;
@@ -358,7 +362,7 @@ namespace com.ZensaRo.PP4J
 			} 
 			else 
 			{
-				if (rootExpression[rootExpression.ChildCount-1] is OperatorSyntax)
+				if (rootExpression.ChildCount == 0 || rootExpression[rootExpression.ChildCount-1] is OperatorSyntax)
 				{
 					throw new InvalidSyntaxException("構文が終了していません : Line " + lineNo);
 				}
