@@ -560,7 +560,7 @@ namespace com.ZensaRo.MIDPBuilder2
                     string strLine = MUST_TOTAL_ATTRIBUTES[MUST_INDEX_4_JAD[loop]] + ": ";
                     if (mustAttList.Contains(MUST_TOTAL_ATTRIBUTES[MUST_INDEX_4_JAD[loop]]))
                     {
-                        strLine += (string)mustAttList[MUST_TOTAL_ATTRIBUTES[MUST_INDEX_4_JAD[loop]]];
+                        strLine += mustAttList[MUST_TOTAL_ATTRIBUTES[MUST_INDEX_4_JAD[loop]]];
                     }
                     outputSt.Append(strLine + CRLF);
                 }
@@ -568,8 +568,8 @@ namespace com.ZensaRo.MIDPBuilder2
                 // Adds MicroEdition-Profile and MicroEdition-Configuration to the JAD as well.
                 if (isAddAttribute4KDDI)
                 {
-                    outputSt.Append(MUST_TOTAL_ATTRIBUTES[5] + ": " + (string)mustAttList[MUST_TOTAL_ATTRIBUTES[5]] + CRLF);
-                    outputSt.Append(MUST_TOTAL_ATTRIBUTES[6] + ": " + (string)mustAttList[MUST_TOTAL_ATTRIBUTES[6]] + CRLF);
+                    outputSt.Append(MUST_TOTAL_ATTRIBUTES[5] + ": " + mustAttList[MUST_TOTAL_ATTRIBUTES[5]] + CRLF);
+                    outputSt.Append(MUST_TOTAL_ATTRIBUTES[6] + ": " + mustAttList[MUST_TOTAL_ATTRIBUTES[6]] + CRLF);
                 }
 
                 // may attribute
@@ -592,7 +592,7 @@ namespace com.ZensaRo.MIDPBuilder2
                 {
                     string keyValue = (string)userAttList.GetKey(loop);
                     // User attributes are written even when their value is empty.
-                    outputSt.Append(keyValue + ": " + (string)userAttList[keyValue] + CRLF);
+                    outputSt.Append(keyValue + ": " + userAttList[keyValue] + CRLF);
                 }
 
                 if (isUTF8)
@@ -650,7 +650,7 @@ namespace com.ZensaRo.MIDPBuilder2
                     string strLine = MUST_TOTAL_ATTRIBUTES[MUST_INDEX_4_MANIFEST[loop]] + ": ";
                     if (mustAttList.Contains(MUST_TOTAL_ATTRIBUTES[MUST_INDEX_4_MANIFEST[loop]]))
                     {
-                        strLine += (string)mustAttList[MUST_TOTAL_ATTRIBUTES[MUST_INDEX_4_MANIFEST[loop]]];
+                        strLine += mustAttList[MUST_TOTAL_ATTRIBUTES[MUST_INDEX_4_MANIFEST[loop]]];
                     }
                     outputSt.Append(strLine + CRLF);
                 }
@@ -676,7 +676,7 @@ namespace com.ZensaRo.MIDPBuilder2
                     for (loop = 0; loop < size; loop++)
                     {
                         string keyValue = (string)userAttList.GetKey(loop);
-                        outputSt.Append(keyValue + ": " + (string)userAttList[keyValue] + CRLF);
+                        outputSt.Append(keyValue + ": " + userAttList[keyValue] + CRLF);
                     }
                 }
 

@@ -258,9 +258,7 @@ namespace com.ZensaRo.MIDPBuilder2
             /// </summary>
             private void TreeBeforeExpand(object sender, TreeViewCancelEventArgs e)
             {
-                TreeNode selectedNode = e.Node;
-
-                DirectoryNode dirNode = (DirectoryNode)selectedNode;
+                DirectoryNode dirNode = (DirectoryNode)e.Node;
 
                     if (!dirNode.IsSubDirectoriesAdded)
                     {

@@ -177,8 +177,7 @@ namespace com.ZensaRo.MIDPBuilder2
 
 		private void projectTreeView_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			Keys keyCode = e.KeyCode;
-			switch (keyCode) {
+			switch (e.KeyCode) {
 				case Keys.Enter:
 					// Enter confirms only when the list has entries, which matches OK being
 					// disabled when the list is empty.

@@ -220,7 +220,7 @@ namespace com.ZensaRo.PP4J
 
 				try 
 				{
-					decimal dec = decimal.Parse(splitedString[i]);
+					decimal.Parse(splitedString[i]);
 					throw new InvalidSyntaxException("構文が不正です : Line " + lineNo);
 				}
 				catch (Exception)
@@ -239,7 +239,6 @@ namespace com.ZensaRo.PP4J
 				{
 					if ((charArray[j] >= '0' && charArray[j] <= '9') ||
 						(charArray[j] >= 'A' && charArray[j] <= 'Z') ||
-						(charArray[j] >= 'a' && charArray[j] <= 'z') ||
 						(charArray[j] >= 'a' && charArray[j] <= 'z') ||
 						charArray[j] == '!' || charArray[j] == '_' || charArray[j] == '(' || charArray[j] == ')') 
 					{

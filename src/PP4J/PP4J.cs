@@ -284,7 +284,7 @@ namespace com.ZensaRo.PP4J
 								elseLine.DefineReplaceHash = (Hashtable)definePPHash.Clone();
 								elseLine.SyntaxCheck(n);
 								currentLine.ParentLine.AddChildLine(elseLine);
-								currentLine = elseLine as LineBase;
+								currentLine = elseLine;
 
 							} else if (String.IsInterned(tmp) == ELIF) {
 								//#elifの場合
@@ -302,7 +302,7 @@ namespace com.ZensaRo.PP4J
 								elifLine.DefineReplaceHash = (Hashtable)definePPHash.Clone();
 								elifLine.SyntaxCheck(n);
 								currentLine.ParentLine.AddChildLine(elifLine);
-								currentLine = elifLine as LineBase;
+								currentLine = elifLine;
 
 							} else if (String.IsInterned(tmp) == ENDIF) {
 								//#endifの場合
