@@ -370,9 +370,9 @@ namespace com.ZensaRo.MIDPBuilder2
 			if (dialog.IsOKButtonClicked) {
 				// The key is produced by the manager rather than the dialog, so the new row shows
 				// whatever key AddMIDletsAttribute assigned.
-				string key = attManager.AddMIDletsAttribute(dialog.names, dialog.icons, dialog.Class);
+				string key = attManager.AddMIDletsAttribute(dialog.MIDletName, dialog.MIDletIcon, dialog.Class);
 
-				midletsListView.Items.Add(new ListViewItem(new string[] {key, dialog.names, dialog.icons, dialog.Class}));  
+				midletsListView.Items.Add(new ListViewItem(new string[] {key, dialog.MIDletName, dialog.MIDletIcon, dialog.Class}));  
 			}
 			dialog.Dispose();
 		}
@@ -381,17 +381,17 @@ namespace com.ZensaRo.MIDPBuilder2
 		{
 			NewMIDletAttributeDialog dialog = new NewMIDletAttributeDialog();
 			ListViewItem item = midletsListView.SelectedItems[0];
-			dialog.names = item.SubItems[1].Text;
-			dialog.icons = item.SubItems[2].Text;
+			dialog.MIDletName = item.SubItems[1].Text;
+			dialog.MIDletIcon = item.SubItems[2].Text;
 			dialog.Class = item.SubItems[3].Text;
 			dialog.ShowDialog(this);
 			if (dialog.IsOKButtonClicked) {
-				item.SubItems[1].Text = dialog.names;
-				item.SubItems[2].Text = dialog.icons;
+				item.SubItems[1].Text = dialog.MIDletName;
+				item.SubItems[2].Text = dialog.MIDletIcon;
 				item.SubItems[3].Text = dialog.Class;
 				// The manager entry is found by row position, which holds only while the view's
 				// order mirrors MIDletsAttributeList.
-				attManager.EditMIDletsAttribute(midletsListView.SelectedIndices[0], dialog.names, dialog.icons, dialog.Class);
+				attManager.EditMIDletsAttribute(midletsListView.SelectedIndices[0], dialog.MIDletName, dialog.MIDletIcon, dialog.Class);
 			}
 			dialog.Dispose();
 		}

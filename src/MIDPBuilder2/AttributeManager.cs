@@ -350,7 +350,7 @@ namespace com.ZensaRo.MIDPBuilder2
 
             StreamReader sr = null;
             string line;
-            int loop;
+            int colonIndex;
             string key;
             string val;
             string[] mSplit;
@@ -364,15 +364,15 @@ namespace com.ZensaRo.MIDPBuilder2
                 {
                     // Key is everything before the first ": " and value everything after, so "A:
                     // b: c" gives key "A" and value "b: c". Lines without colon-space are skipped.
-                    loop = line.IndexOf(": ");
-                    if (loop > -1)
+                    colonIndex = line.IndexOf(": ");
+                    if (colonIndex > -1)
                     {
-                        key = line.Substring(0, loop);
+                        key = line.Substring(0, colonIndex);
                         val = ""; 
                         // "Key: " with nothing after yields an empty value.
-                        if (line.Length > loop + 2)
+                        if (line.Length > colonIndex + 2)
                         {
-                            val = line.Substring(loop + 2, line.Length - (loop + 2));
+                            val = line.Substring(colonIndex + 2, line.Length - (colonIndex + 2));
                         }
 
                         // keyを判別して、ハッシュに登録
@@ -432,10 +432,10 @@ namespace com.ZensaRo.MIDPBuilder2
                 sr = new StreamReader(File.OpenRead(manifestPath), System.Text.Encoding.Default);
                 while ((line = sr.ReadLine()) != null)
                 {
-                    loop = line.IndexOf(": ");
-                    if (loop > -1)
+                    colonIndex = line.IndexOf(": ");
+                    if (colonIndex > -1)
                     {
-                        key = line.Substring(0, loop);
+                        key = line.Substring(0, colonIndex);
                         // Must attributes listed for the JAD, including Name, Vendor and Version,
                         // always come from the JAD.
                         bool isJadOnly = false;
@@ -454,9 +454,9 @@ namespace com.ZensaRo.MIDPBuilder2
                         }
 
                         val = "";
-                        if (line.Length > loop + 2)
+                        if (line.Length > colonIndex + 2)
                         {
-                            val = line.Substring(loop + 2, line.Length - (loop + 2));
+                            val = line.Substring(colonIndex + 2, line.Length - (colonIndex + 2));
                         }
 
                         // keyを判別して、ハッシュに登録

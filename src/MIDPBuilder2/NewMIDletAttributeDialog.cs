@@ -32,7 +32,7 @@ namespace com.ZensaRo.MIDPBuilder2
 			}
 		}
 
-		internal string names
+		internal string MIDletName
 		{
 			get
 			{
@@ -44,7 +44,7 @@ namespace com.ZensaRo.MIDPBuilder2
 			}
 		}
 
-		internal string icons
+		internal string MIDletIcon
 		{
 			get
 			{
