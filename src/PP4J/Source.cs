@@ -1,4 +1,3 @@
-using System;
 using System.Text;
 
 namespace com.ZensaRo.PP4J
