@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using com.ZensaRo.MIDPBuilder2;
@@ -72,6 +73,19 @@ namespace MIDPBuilder2.Tests
 			dialog.Show();
 			Assert.True(((TreeView)TestEnvironment.GetField(dialog, "dirTreeView")).SelectedNode.IsExpanded);
 			dialog.Close();
+
+			// A grandchild listed when the folder opened and deleted before its parent expands.
+			using (TestEnvironment env = new TestEnvironment()) {
+				Directory.CreateDirectory(Path.Combine(env.DirPath, "gone", "sub"));
+				dialog = new DirectorySelectDialog();
+				dialog.SelectedPath = env.DirPath;
+				dialog.Show();
+				Directory.Delete(Path.Combine(env.DirPath, "gone", "sub"));
+				TreeNode child = ((TreeView)TestEnvironment.GetField(dialog, "dirTreeView")).SelectedNode.Nodes[0];
+				child.Expand();
+				Assert.True(dialog.Visible && child.IsExpanded);
+				dialog.Close();
+			}
 		}
 
 		[Fact]

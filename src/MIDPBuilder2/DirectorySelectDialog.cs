@@ -267,10 +267,14 @@ namespace com.ZensaRo.MIDPBuilder2
                         {
                             DirectoryNode subDirNode = (DirectoryNode)subEn.Current;
 
-                            // A child folder that denies access is shown without subfolders.
+                            // A child folder that is gone (an IOException) or denies access is shown
+                            // without subfolders.
                             try
                             {
                                 AddSubDirectoryNodes(subDirNode, subDirNode.FullPath);
+                            }
+                            catch (System.IO.IOException)
+                            {
                             }
                             catch (UnauthorizedAccessException)
                             {
